@@ -17,6 +17,7 @@ while (!Engine.Quit && (line = Console.ReadLine()) != null)
     var words = line.Trim().Split(' ', 2);
     var arg = words.Length > 1 ? words[1].Trim() : "";
     var target = GameObject.Find(arg);
+    var scene = Engine.Scene;
     if (words[0] == "wait" && float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out var seconds))
     {
         for (int frame = 0; frame < Math.Round(seconds * 60) && !Engine.Quit; frame++)
@@ -55,6 +56,11 @@ while (!Engine.Quit && (line = Console.ReadLine()) != null)
     {
         Console.WriteLine("not understood (no such command, key or active object): " + line);
         continue;
+    }
+    if (Engine.Scene != scene)
+    {
+        // A scene loaded at the end of the frame shows once its first frame has run, as in Unity.
+        Engine.Step();
     }
     Show();
 }
