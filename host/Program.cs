@@ -7,9 +7,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-Scenes.Register();
-Engine.Load(args.Length > 0 ? args[0] : "Scenes/Intro");
-Engine.Step();
+Scenes.Open(args.Length > 0 ? args[0] : "Scenes/Intro");
 Show();
 string line;
 while (!Engine.Quit && (line = Console.ReadLine()) != null)

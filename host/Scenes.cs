@@ -17,6 +17,14 @@ public static class Scenes
         Engine.Scenes["Scenes/play2"] = Race;
     }
 
+    // Opens a scene as the start does: builds it, then runs its first frame.
+    public static void Open(string scene)
+    {
+        Register();
+        Engine.Load(scene);
+        Engine.Step();
+    }
+
     static GameObject Prefab(string name, params Component[] components)
     {
         var prefab = new GameObject(name, components);

@@ -15,12 +15,10 @@ public class GameTests
 
     static void Load(string scene)
     {
-        Scenes.Register();
         Time.timeScale = 1;
         Engine.Held.Clear();
         Engine.Quit = false;
-        Engine.Load(scene);
-        Engine.Step();
+        Scenes.Open(scene);
     }
 
     static void Race()
