@@ -9,12 +9,12 @@ public class switchSceneToMainMenu : MonoBehaviour
 	// Start is called before the first frame update
 	void Start()
 	{
-		GetComponent<Renderer>().material.mainTexture = toMainMenu as MovieTexture;
+		GetComponent<Renderer>().material.mainTexture = toMainMenu;
 		toMainMenu.Play();
-		StartCoroutine(ＬoadScenetoMainMenu(86f));
+		StartCoroutine(LoadSceneToMainMenu(86f));
 	}
 
-	IEnumerator ＬoadScenetoMainMenu(float waitbySecs)
+	IEnumerator LoadSceneToMainMenu(float waitbySecs)
 	{
 		yield return new WaitForSeconds(waitbySecs);
 		SceneManager.LoadScene("Scenes/MainMenu");
