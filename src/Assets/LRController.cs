@@ -60,12 +60,12 @@ public class LRController : MonoBehaviour
 	{
 		if (ControllRight == 1)
 		{
-			return UnityEngine.Input.GetKey(KeyCode.F);
+			return Input.GetKey(KeyCode.F);
 
 		}
 		else if (ControllRight == 2)
 		{
-			return UnityEngine.Input.GetKey(KeyCode.J);
+			return Input.GetKey(KeyCode.J);
 
 		}
 		return false;
