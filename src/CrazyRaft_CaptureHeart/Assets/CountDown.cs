@@ -45,8 +45,8 @@ public class countdown : MonoBehaviour {
         {
             startText.text = string.Empty;
             CancelInvoke("timer");
-            int randomNumber = GameObject.Find("RadialProgressBar").GetComponent<LRController>().ControllRight;
-            GameObject.Find("RadialProgressBar").GetComponent<LRController>().Awake(randomNumber); 
+            int controller = GameObject.Find("RadialProgressBar").GetComponent<LRController>().ControllRight;
+            GameObject.Find("RadialProgressBar").GetComponent<LRController>().Awake(controller); 
             GameObject.Find("GameObject").GetComponent<gamerule>().play = true;
             prop.SetActive(true);
         }
