@@ -166,17 +166,17 @@ public class RPBController : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
 
 	private void Reset()
 	{
-		bool t = false;
+		bool success = false;
 		trialTimes = 0;
 		pointerDown = false;
 		buttonDown = false;
-		if (fillImage.fillAmount > 0.75f & fillImage.fillAmount < 0.86f)
+		if (fillImage.fillAmount > 0.75f && fillImage.fillAmount < 0.86f)
 		{
 			GameObject.Find("Player").GetComponent<Bounce1>().control = true;
 			textInd.color = Color.green;
 			textInd.text = "Success!";
 			Instantiate(SuccessSound, transform.position, transform.rotation);
-			t = true;
+			success = true;
 		}
 		else
 		{
@@ -189,7 +189,7 @@ public class RPBController : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
 		pointerDownTimer = 0f;
 		fillImage.fillAmount = pointerDownTimer / requiredHoldTime;
 
-		if (t)
+		if (success)
 		{
 			int next_controller = GameObject.Find("RadialProgressBar").GetComponent<LRController>().NextControllRight;
 			GameObject.Find("RadialProgressBar").GetComponent<LRController>().Awake(next_controller);
